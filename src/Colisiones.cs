@@ -40,6 +40,7 @@ public class Colisiones : MonoBehaviour
           // StopAllCoroutines ends any blocking window already running on this component,
           // including the other enemy's, so only one window is ever open at a time.
           StopAllCoroutines();
+          PuedoBloquear_Aluxe = false;
           // The coroutine is started by name, so renaming Comenzar_Bloqueo_Ahuizotl breaks this
           // call without a compile error.
           StartCoroutine("Comenzar_Bloqueo_Ahuizotl");
@@ -50,6 +51,7 @@ public class Colisiones : MonoBehaviour
           PuedoAtacar_Aluxe=true;
           anima_aluxe.SetBool("Attack_aluxe", true);
           StopAllCoroutines();
+          PuedoBloquear_Ahuizotl = false;
           StartCoroutine("Comenzar_Bloqueo_Aluxe");
           break;
         // Any other trigger clears only the Aluxe attack flag; PuedoAtacar_Ahuizotl stays as it
@@ -79,16 +81,18 @@ public class Colisiones : MonoBehaviour
 
   public void OnTriggerExit(Collider other)
    {
-     // Exit clears only the animator flag; the attack and block flags keep their values.
+     // Exit clears the animator and attack flags; the block flags close with their window.
      switch (other.gameObject.name)
      {
        case "Detect_Player_Ahuizotl":
          Debug.Log("El jugador ya no esta detectando al enemigo");
          anima_ahuizotle.SetBool("Attack_ahuizotle", false);
+         PuedoAtacar_Ahuizotl = false;
          break;
        case "Detect_Player_Aluxe":
          Debug.Log("El jugador ya no esta detectando al enemigo de mierda");
          anima_aluxe.SetBool("Attack_aluxe", false);
+         PuedoAtacar_Aluxe = false;
          break;
      }
    }

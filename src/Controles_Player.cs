@@ -25,9 +25,7 @@ public class Controles_Player : MonoBehaviour
         animator.SetFloat("Horizontal", horizontalMove);
 
         Vector3 moveDirection = new Vector3(horizontalMove, 0, verticalMove);
-        // Translate uses local space, and speed is applied twice: speed 2, axis 1 and 0.02 s give
-        // 0.08 units.
-        transform.Translate(moveDirection * speed * Time.deltaTime);
+        transform.Translate(moveDirection * Time.deltaTime);
 
         if(Input.GetKey(KeyCode.E) && coll.PuedoBloquear_Ahuizotl){
              coll.anima_ahuizotle.SetBool("Attack_ahuizotle", false);
@@ -40,7 +38,7 @@ public class Controles_Player : MonoBehaviour
         }
         if(Input.GetKeyDown(KeyCode.Q) && coll.PuedoAtacar_Ahuizotl){
             coll.obj.SetActive(false);
-            coll.obj_2.SetActive(false);
+            if (coll.obj_2 != null) coll.obj_2.SetActive(false);
         }
         if(Input.GetKey(KeyCode.E) && coll.PuedoBloquear_Aluxe){
             coll.anima_aluxe.SetBool("Attack_aluxe", false);
@@ -49,7 +47,7 @@ public class Controles_Player : MonoBehaviour
         }
         if(Input.GetKeyDown(KeyCode.Q) && coll.PuedoAtacar_Aluxe){
             coll.obj.SetActive(false);
-            coll.obj_2.SetActive(false);
+            if (coll.obj_2 != null) coll.obj_2.SetActive(false);
         }
     }
 

@@ -38,11 +38,12 @@ public class Jobs
         Assert.True(colisiones.PuedoBloquear_Aluxe && colisiones.PuedoAtacar_Aluxe);
         Play("x10");
         Assert.False(colisiones.PuedoBloquear_Aluxe);
-        Assert.Contains("Attack_aluxe=False", Play("Player OnTriggerExit Detect_Player_Aluxe"));
         new GameObject("Roca").AddComponent<Collider>();
         Play("Player OnTriggerEnter Detect_Player_Ahuizotl", "Player OnTriggerEnter Roca");
         Assert.True(colisiones.PuedoAtacar_Ahuizotl);
         Assert.False(colisiones.PuedoAtacar_Aluxe);
+        Assert.Contains("Attack_ahuizotle=False", Play("Player OnTriggerExit Detect_Player_Ahuizotl"));
+        Assert.False(colisiones.PuedoAtacar_Ahuizotl);
     }
 
     [Fact]
@@ -70,6 +71,7 @@ public class Jobs
         Assert.Null(GameObject.Find("Ahuizotl"));
         Assert.Null(GameObject.Find("Detect_Player_Ahuizotl"));
         Assert.NotNull(GameObject.Find("Aluxe"));
+        Assert.DoesNotContain("Exception", Play("x1", "Q"));
     }
 
     [Fact]
