@@ -11,7 +11,7 @@ public class Menu : MonoBehaviour
     {
         director = GetComponent<PlayableDirector>();
         // Handlers are attached in Awake so they exist before anything can call StartTimeLine.
-        director.played += Director_Player;
+        director.played += Director_Played;
         director.stopped += Director_Stopped;
     }
     void Start()
@@ -24,7 +24,7 @@ public class Menu : MonoBehaviour
     {
 
     }
-    void Director_Player(PlayableDirector obj)
+    void Director_Played(PlayableDirector obj)
     {
         Debug.Log("Comienza TimeLine");
     }
