@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Seguir_Player : MonoBehaviour
 {
-  private Vector3 Pos_enemigo;
+  private Vector3 Pos_player;
   public GameObject PlayerM;
   bool perseguirP;
   public string newtag = "newtag";
@@ -18,11 +18,11 @@ public class Seguir_Player : MonoBehaviour
   {
     if (perseguirP)
     {
-      transform.position = Vector3.MoveTowards(transform.position, Pos_enemigo, vel * Time.deltaTime);
+      transform.position = Vector3.MoveTowards(transform.position, Pos_player, vel * Time.deltaTime);
     }
     // Chasing stops once the target point is over 12 units away; the point only updates while the
     // player stays inside the trigger.
-    if (Vector3.Distance(transform.position,Pos_enemigo)>12)
+    if (Vector3.Distance(transform.position,Pos_player)>12)
     {
       perseguirP = false;
     }
@@ -32,7 +32,7 @@ public class Seguir_Player : MonoBehaviour
     if (collision.tag.Equals("Player"))
     {
       Debug.Log("Has entrado al trigger");
-      Pos_enemigo = PlayerM.transform.position;
+      Pos_player = PlayerM.transform.position;
       perseguirP = true;
       // Retags this object so Colisiones can find it by "newtag".
       this.gameObject.tag = newtag;
